@@ -1,0 +1,8 @@
+using System.Windows;
+
+namespace Co.MivoVik.CreatorApp
+{
+    public partial class App : Application
+    {
+    }
+}
