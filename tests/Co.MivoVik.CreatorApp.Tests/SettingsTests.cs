@@ -26,5 +26,16 @@ namespace Co.MivoVik.CreatorApp.Tests
             Assert.Equal("/games/ra2", settings.Mixdir);
             Directory.Delete(folder, true);
         }
+
+        [Fact]
+        public void SaveWritesARelativeSettingsKeyInTheCurrentFolder()
+        {
+            var settings = Properties.Settings.Default;
+            settings.SettingsKey = "gui_settings.xml";
+            settings.Mixdir = "/games/ra2";
+            settings.Save();
+            Assert.True(File.Exists("gui_settings.xml"));
+            File.Delete("gui_settings.xml");
+        }
     }
 }
