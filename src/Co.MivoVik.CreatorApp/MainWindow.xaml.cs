@@ -140,13 +140,25 @@ namespace Co.MivoVik.CreatorApp
             });
             var filename = LinkFile.Content.ToString();
             new Task(() => {
-                var outputdir = AppDomain.CurrentDomain.BaseDirectory + "\\temp";
-                if (!Directory.Exists(outputdir))
+                try
                 {
-                    Directory.CreateDirectory(outputdir);
-                }
+                    var outputdir = AppDomain.CurrentDomain.BaseDirectory + "\\temp";
+                    if (!Directory.Exists(outputdir))
+                    {
+                        Directory.CreateDirectory(outputdir);
+                    }
 
-                ExecuteRenderer(filename, outputdir + "\\" + DateTime.Now.ToString("yyyyMMddHHmmss"));
+                    ExecuteRenderer(filename, outputdir + "\\" + DateTime.Now.ToString("yyyyMMddHHmmss"));
+                }
+                catch (Exception ex)
+                {
+                    System.Windows.Application.Current.Dispatcher.Invoke(() =>
+                    {
+                        MessageBox.Show(ex.Message);
+                        BtnLoad.IsEnabled = true;
+                        BtnLoad.Content = "选择";
+                    });
+                }
             }).Start();
             
         }
