@@ -52,13 +52,13 @@ namespace Co.MivoVik.CreatorApp
             }
           
         }
-        private bool ExecuteRenderer(string inputFilename,string ouputfilename)
+        private bool ExecuteRenderer(string inputFilename,string outputFilename)
         {
             RenderEngine Engine = new RenderEngine();
 
             RenderSettings settings = new RenderSettings();
             settings.InputFile = inputFilename;
-            settings.OutputFile = ouputfilename;
+            settings.OutputFile = outputFilename;
             settings.PNGQuality = 10; 
             settings.SavePNG = true;
             settings.SizeMode = SizeMode.EntireMap;
@@ -76,7 +76,7 @@ namespace Co.MivoVik.CreatorApp
                         {
                             ImageViewWindow view = new ImageViewWindow()
                             {
-                                ImageFile = ouputfilename + ".png",
+                                ImageFile = outputFilename + ".png",
                                 WindowStartupLocation = WindowStartupLocation.CenterOwner
                             };
                             view.Show();
