@@ -3,7 +3,6 @@ using CNCMaps.Shared;
 using NLog;
 using System;
 using System.IO;
-using System.Security.Cryptography.X509Certificates;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
